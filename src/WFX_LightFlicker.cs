@@ -1,0 +1,26 @@
+using UnityEngine;
+using System.Collections;
+
+[RequireComponent (typeof (Light))]
+public class WFX_LightFlicker : MonoBehaviour {
+	private float timer;
+	public float time = 0.05f;
+	
+	void Start () {
+		timer = time;
+		StartCoroutine("Flicker");
+	}
+	
+	IEnumerator Flicker () {
+		while(true){
+			GetComponent<Light>().enabled = !GetComponent<Light>().enabled;
+			// Waits at least one frame, then until time seconds have passed, before the next
+			// toggle.
+			do {
+				timer -= Time.deltaTime;
+				yield return null;
+			} while(timer > 0.0f);
+			timer = time;
+		}
+	}
+}
