@@ -48,3 +48,14 @@ public class WFX_Demo_Wall : MonoBehaviour
 			}
 	}
 }
+
+public class WFX_Demo : MonoBehaviour
+{
+	public GameObject[] ParticlePrefabs;
+	public int CurrentParticle;
+
+	public GameObject spawnParticle()
+	{
+		return (GameObject) Instantiate(ParticlePrefabs[CurrentParticle]);
+	}
+}
