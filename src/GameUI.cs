@@ -699,8 +699,8 @@ public class GameUI : MonoBehaviour
                 }
 
                 MouseLock.MouseLocked = false;
-                // Every menu mode sets timeScale to 0. Only Resume and Quit set it back to 1, and
-                // Start does so when a scene loads, so a scene change from game over starts
+                // Every menu mode sets timeScale to 0. Resume and the buttons that go to the main menu set it back to 1, and
+                // Start does so when a level loads, so a scene change from game over starts
                 // unpaused.
                 Time.timeScale = 0.0f;
 
@@ -841,6 +841,7 @@ public class GameUI : MonoBehaviour
                     {
 
 
+                        Time.timeScale = 1.0f;
                         Application.LoadLevel("Mainmenu");
 
 
@@ -859,6 +860,7 @@ public class GameUI : MonoBehaviour
                     {
 
 
+                        Time.timeScale = 1.0f;
                         Application.LoadLevel("Mainmenu");
 
                     }
@@ -1037,6 +1039,7 @@ public class GameUI : MonoBehaviour
                     {
 
 
+                        Time.timeScale = 1.0f;
                         Application.LoadLevel("Mainmenu");
 
                     }
