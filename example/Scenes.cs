@@ -149,7 +149,7 @@ public static class Scenes
 		indicator.HlineStepTexture = Art("Horizon Steps", 200, 40);
 		indicator.NavTexture = Art("Enemy Marker", 16, 16);
 		indicator.CockpitCamera = new[] { cockpit.GetComponent<Camera>() };
-		var missile = Missile(50, explosion);
+		var missile = Missile("Missile", 50, explosion);
 		var launchers = new[]
 		{
 			Launcher(player, "Missiles", missile, 10, 0.2f, 2, false),
@@ -171,7 +171,7 @@ public static class Scenes
 		health.AddComponent<Image>();
 		health.AddComponent<ShowHealth>();
 
-		var enemyMissile = Missile(200, explosion);
+		var enemyMissile = Missile("Enemy Missile", 200, explosion);
 		float z = 60;
 		foreach (string type in enemies)
 		{
@@ -189,6 +189,7 @@ public static class Scenes
 				gun.TargetTag = new[] { "Player" };
 				enemy.AddComponent<WeaponController>().WeaponLists = new[] { gun };
 				enemy.AddComponent<Plane_AI>();
+				enemy.GetComponent<AIController>().AttackRange = 50;
 			}
 			z += fighter ? 20 : 40;
 		}
@@ -206,9 +207,9 @@ public static class Scenes
 		return launcher;
 	}
 
-	static GameObject Missile(int damage, GameObject effect)
+	static GameObject Missile(string name, int damage, GameObject effect)
 	{
-		var missile = Engine.Prefab(new GameObject("Missile"));
+		var missile = Engine.Prefab(new GameObject(name));
 		missile.AddComponent<Collider>();
 		missile.AddComponent<Rigidbody>();
 		missile.AddComponent<MoverBullet>().Lifetime = 3;
