@@ -115,12 +115,8 @@ public static class Scenes
 		ui.planet = planet;
 		ui.currentLevel = n;
 		ui.nextLevel = n > 0 && n < Missions ? n + 1 : 0;
-		var enemies = new List<string> { "Fighter", "Fighter" };
-		if (n == 0)
-		{
-			manager.objectiveFighter = manager.objectiveCruiser = manager.objectiveStation = 999;
-			enemies.AddRange(new[] { "Cruiser", "Station" });
-		}
+		// Survival's objectives are 999, as GameUI expects; a mission's grow with its number; one mission runs on the timer.
+		if (n == 0) manager.objectiveFighter = manager.objectiveCruiser = manager.objectiveStation = 999;
 		else if (n == 2 && planet == "")
 		{
 			manager.timer = true;
@@ -131,8 +127,6 @@ public static class Scenes
 			manager.objectiveFighter = 2;
 			manager.objectiveCruiser = n >= 2 ? 1 : 0;
 			manager.objectiveStation = n >= 3 ? 1 : 0;
-			if (n >= 2) enemies.Add("Cruiser");
-			if (n >= 3) enemies.Add("Station");
 		}
 
 		var cockpit = Make("Cockpit Camera");
@@ -173,7 +167,7 @@ public static class Scenes
 
 		var enemyMissile = Missile("Enemy Missile", 200, explosion);
 		float z = 60;
-		foreach (string type in enemies)
+		foreach (string type in new[] { "Fighter", "Fighter", "Cruiser", "Station" })
 		{
 			var enemy = Make(type, z);
 			enemy.tag = "Enemy";

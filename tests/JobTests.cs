@@ -187,7 +187,7 @@ public class JobTests
 		var player = Play.Named("Player")[0];
 		Play.Run("axis Horizontal 1", "wait 10", "axis Horizontal 0");
 		Assert.NotNull(Play.Drawn("Crosshair"));
-		Assert.Equal(2, Engine.Drawn.Count(d => d.text == "Enemy Marker"));
+		Assert.Equal(4, Engine.Drawn.Count(d => d.text == "Enemy Marker"));
 		double roll = player.transform.eulerAngles.z * Math.PI / 180;
 		Assert.NotEqual(0, roll);
 		Assert.Equal(Math.Sin(roll), Play.Drawn("Horizon").matrix[1, 0], 3);

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum KeyCode { None, C, P, Mouse0, Mouse1 }
+	public enum KeyCode { C, P, Mouse0, Mouse1 }
 
 	public static class Time
 	{
