@@ -94,17 +94,18 @@ namespace UnityEngine
 		internal static List<Component> Live()
 		{
 			var list = new List<Component>();
-			foreach (var go in scene.ToArray())
-				if (go.live)
-					foreach (var c in go.components)
-						if (!(c is Behaviour b) || b.enabled) list.Add(c);
+			foreach (var go in scene.ToArray()) list.AddRange(go.components.FindAll(Runs));
 			return list;
 		}
 
+		/// An enabled component of an active object in the scene.
+		static bool Runs(Component c) { return !c.destroyed && c.gameObject.live && (!(c is Behaviour b) || b.enabled); }
+
+		/// Checked again at each call, since an earlier message may have destroyed or disabled it.
 		static void SendAll(string message)
 		{
 			foreach (var c in Live())
-				if (c.started && !c.destroyed && c.gameObject.live && (!(c is Behaviour b) || b.enabled)) Send(c, message);
+				if (c.started && Runs(c)) Send(c, message);
 		}
 
 		static void MouseDown()

@@ -41,11 +41,7 @@ namespace UnityEngine
 
 		public static Object FindObjectOfType(Type type)
 		{
-			foreach (var go in Engine.scene)
-				if (go.activeSelf)
-					foreach (var c in go.components)
-						if (type.IsInstanceOfType(c) && (!(c is Behaviour b) || b.enabled)) return c;
-			return null;
+			return Engine.Live().Find(type.IsInstanceOfType);
 		}
 	}
 

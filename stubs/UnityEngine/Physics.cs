@@ -3,6 +3,7 @@
 // overlap, one of them with a Rigidbody, both get OnCollisionEnter.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -62,10 +63,9 @@ namespace UnityEngine
 
 		internal static void Step()
 		{
-			foreach (var c in Engine.Live())
-				if (c is Rigidbody body) body.transform.position = body.transform.position + body.velocity * Time.fixedDeltaTime;
-			var colliders = new List<Collider>();
-			foreach (var c in Engine.Live()) if (c is Collider col) colliders.Add(col);
+			var live = Engine.Live();
+			foreach (var body in live.OfType<Rigidbody>()) body.transform.position = body.transform.position + body.velocity * Time.fixedDeltaTime;
+			var colliders = live.OfType<Collider>().ToList();
 			var now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < colliders.Count; i++)
 				for (int j = i + 1; j < colliders.Count; j++)
