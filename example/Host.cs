@@ -14,7 +14,7 @@ public static class Host
 		return Play(() => { Application.LoadLevel(level); Frames(2); return ""; });
 	}
 
-	/// One command: click CAPTION | click X Y | key NAME | hold NAME N | axis NAME VALUE | wait N.
+	/// One command: click CAPTION | click X Y | key NAME | hold NAME N | axis NAME VALUE | wait N | look NAME.
 	public static string Run(string command)
 	{
 		return Play(() => Do(command));
@@ -32,6 +32,7 @@ public static class Host
 			case "hold": return Hold(name, int.Parse(last));
 			case "axis": Input.SetAxis(name, float.Parse(last, CultureInfo.InvariantCulture)); Frames(1); return "";
 			case "wait": Frames(int.Parse(rest)); return "";
+			case "look": return Look(rest);
 			default: return "unknown command: " + command + "\n";
 		}
 	}
@@ -69,6 +70,34 @@ public static class Host
 		return "";
 	}
 
+	/// Each object of that name in the scene: position, angles, whether it is inactive and which behaviours are off.
+	static string Look(string name)
+	{
+		var found = Engine.Objects.Where(go => go.name == name).ToArray();
+		if (found.Length == 0) return "unknown object: " + name + "\n";
+		return string.Concat(found.Select(go =>
+		{
+			var off = go.GetComponents<Behaviour>().Where(b => !b.enabled).Select(b => b.GetType().Name).ToArray();
+			return name + " at " + Three(go.transform.position) + " angles " + Three(go.transform.eulerAngles)
+				+ (go.activeSelf ? "" : " inactive") + (off.Length > 0 ? " off: " + string.Join(", ", off) : "") + "\n";
+		}));
+	}
+
+	static string Three(Vector3 v)
+	{
+		return "(" + string.Join(", ", new[] { v.x, v.y, v.z }.Select(f => (Math.Round(f, 2) + 0).ToString("0.00", CultureInfo.InvariantCulture))) + ")";
+	}
+
+	/// A thing drawn: a label, a [button], a <slider V>, or a <texture> turned N degrees by the GUI matrix.
+	static string Shown(Drawing d)
+	{
+		if (d.kind == "Label") return d.text;
+		if (d.kind == "Button") return "[" + d.text + "]";
+		if (d.kind == "Slider") return "<slider " + d.text + ">";
+		int turn = ((int)Math.Round(Math.Atan2(d.matrix[1, 0], d.matrix[0, 0]) * 180 / Math.PI) + 360) % 360;
+		return "<" + d.text + ">" + (turn != 0 ? " turned " + turn : "");
+	}
+
 	static void Frames(int n)
 	{
 		for (int i = 0; i < n; i++) Engine.Frame();
@@ -88,9 +117,8 @@ public static class Host
 		string said;
 		try { said = frames(); }
 		finally { Console.SetOut(console); }
-		var screen = new StringBuilder("== " + Application.loadedLevelName + " ==\n");
-		foreach (var d in Engine.Drawn.Where(d => d.kind == "Label" || d.kind == "Button"))
-			screen.Append(d.kind == "Button" ? "[" + d.text + "]\n" : d.text + "\n");
+		var screen = new StringBuilder("== " + Application.loadedLevelName + " ==" + (Screen.fullScreen ? " (full screen)" : "") + "\n");
+		foreach (var d in Engine.Drawn) screen.Append(Shown(d) + "\n");
 		foreach (var b in Active<Button>()) screen.Append("[" + b.caption + "]\n");
 		foreach (var t in Active<Text>()) screen.Append(t.text.Replace("\n", " / ") + "\n");
 		foreach (var i in Active<Image>()) screen.Append(i.gameObject.name + ": " + i.fillAmount.ToString("0.00") + "\n");
