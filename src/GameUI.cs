@@ -92,9 +92,9 @@ public class GameUI : MonoBehaviour
 
         game = (GameManager)FindObjectOfType(typeof(GameManager));
         play = (PlayerController)FindObjectOfType(typeof(PlayerController));
-        // This assumes a PlayerController is already in the scene at Start, because GetComponent
-        // is called on the result without a check.
-        weapon = play.GetComponent<WeaponController>();
+        // With no PlayerController in the scene yet, the game screen looks for it again later.
+        if (play)
+            weapon = play.GetComponent<WeaponController>();
         Time.timeScale = 1.0f;
 
     }
@@ -679,9 +679,10 @@ public class GameUI : MonoBehaviour
                 {
                    
                     // While no player exists this frame, the HUD is skipped and the lookup is
-                    // retried. If FindObjectOfType returns null, play.GetComponent throws.
+                    // retried.
                     play = (PlayerController)FindObjectOfType(typeof(PlayerController));
-                    weapon = play.GetComponent<WeaponController>();
+                    if (play)
+                        weapon = play.GetComponent<WeaponController>();
                 }
 
 

@@ -95,6 +95,19 @@ public class RuleTests
 	}
 
 	[Fact]
+	public void Game_screen_waits_for_a_player_that_is_not_there_yet()
+	{
+		Play.Load("Nowhere");
+		var game = new GameObject("Game");
+		var manager = game.AddComponent<GameManager>();
+		manager.objectiveFighter = manager.objectiveCruiser = manager.objectiveStation = 999;
+		game.AddComponent<GameUI>();
+		string screen = Play.Run("wait 1", "wait 1");
+		Assert.DoesNotContain("Exception", screen);
+		Assert.DoesNotContain("Kills", screen);
+	}
+
+	[Fact]
 	public void Campaign_game_over_says_so_and_its_main_menu_starts_the_intro()
 	{
 		Play.Load("1_mission");
