@@ -223,16 +223,20 @@ public class GameUI : MonoBehaviour
 
             // Each callback clears its own notLoaded flag, and Update sets scoresLoaded once all
             // three are clear. A failed read counts as a loaded zero so the game-over screen can
-            // stop showing its loading text.
+            // stop showing its loading text. A best that the save has already raised is kept.
             I.Get<int>("ScoreTerre", delegate (KeyValuePair<string, int> keyValuePair, Exception getException)
             {
 
-                if (getException != null)
+                if (setT)
+                {
+                    notLoadedT = false;
+                }
+                else if (getException != null)
                 {
                     sT = 0;
                     notLoadedT = false;
                 }
-                else if (!setT)
+                else
                 {
 
 
@@ -244,14 +248,18 @@ public class GameUI : MonoBehaviour
             });
             I.Get<int>("ScoreOsiris", delegate (KeyValuePair<string, int> keyValuePair, Exception getException)
             {
-                if (getException != null)
+                if (setO)
+                {
+                    notLoadedO = false;
+                }
+                else if (getException != null)
 
                 {
                     sO = 0;
                     notLoadedO = false;
                 }
 
-                else if (!setO)
+                else
                 {
 
 
@@ -266,14 +274,18 @@ public class GameUI : MonoBehaviour
             I.Get<int>("ScoreAberdeen", delegate (KeyValuePair<string, int> keyValuePair, Exception getException)
             {
 
-                if (getException != null)
+                if (setA)
+                {
+                    notLoadedA = false;
+                }
+                else if (getException != null)
 
                 {
                     sA = 0;
                     notLoadedA = false;
                 }
 
-                else if (!setA)
+                else
                 {
                     sA = keyValuePair.Value;
                     notLoadedA = false;
@@ -307,8 +319,10 @@ public class GameUI : MonoBehaviour
                            
                         {
                             // When the read fails, the current score is posted without a
-                            // comparison and the local best is left as it is.
+                            // comparison and becomes the local best.
                             I.Post("ScoreTerre", GetComponent<GameManager>().Score);
+                            this.sT = GetComponent<GameManager>().Score;
+                            setT = true;
 
 
                         }
@@ -348,6 +362,8 @@ public class GameUI : MonoBehaviour
 
                         {
                             I.Post("ScoreOsiris", GetComponent<GameManager>().Score);
+                            this.sO = GetComponent<GameManager>().Score;
+                            setO = true;
 
 
                         }
@@ -392,6 +408,8 @@ public class GameUI : MonoBehaviour
 
                         {
                             I.Post("ScoreAberdeen", GetComponent<GameManager>().Score);
+                            this.sA = GetComponent<GameManager>().Score;
+                            setA = true;
 
 
                         }

@@ -108,6 +108,21 @@ public class RuleTests
 	}
 
 	[Fact]
+	public void Signed_in_game_over_totals_a_first_best_and_a_best_saved_before_the_load_answers()
+	{
+		Play.Load("Invasion", "Gu");
+		Assert.Contains(" Your Total Score: 250", Play.Run("hold Mouse0 15", "wait 1500"));
+		Assert.Contains("Gu 250", Play.Run("click Submit Your Score"));
+		Play.Reset("Fe");
+		I.Post("ScoreTerre", 100);
+		Host.Load("Invasion");
+		Play.Run("hold Mouse0 15", "wait 40");
+		// The save's answer comes before the game-over screen's load.
+		Play.Find<GameUI>().SaveBestScore();
+		Assert.Contains(" Your Total Score: 250", Play.Run("wait 1500"));
+	}
+
+	[Fact]
 	public void Campaign_game_over_says_so_and_its_main_menu_starts_the_intro()
 	{
 		Play.Load("1_mission");
