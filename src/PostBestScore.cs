@@ -14,7 +14,9 @@ public class PostBestScore : MonoBehaviour {
         if (Idnet.User.LoggedIn())
         {
             Debug.Log("bb");
-            // A failed read counts as zero for that planet.
+            // A failed read counts as zero for that planet. The total is posted once all three
+            // reads have answered.
+            int answered = 0;
             Idnet.I.Get<int>("ScoreTerre", (keyValuePair, getException) =>
             {
                 if (getException != null)
@@ -25,6 +27,7 @@ public class PostBestScore : MonoBehaviour {
                 {
                     sT = keyValuePair.Value;
                 }
+                PostTotal();
              });
             Idnet.I.Get<int>("ScoreOsiris", (keyValuePair, getException) =>
             {
@@ -36,6 +39,7 @@ public class PostBestScore : MonoBehaviour {
                 {
                     sO = keyValuePair.Value;
                 }
+                PostTotal();
              });
             Idnet.I.Get<int>("ScoreAberdeen", (keyValuePair, getException) =>
             {
@@ -47,36 +51,41 @@ public class PostBestScore : MonoBehaviour {
                 {
                     sA = keyValuePair.Value;
                 }
+                PostTotal();
             });
 
-        
+            void PostTotal()
+            {
+                if (++answered < 3)
+                    return;
 
-            if (!Idnet.User.LoggedIn())
-            {
-                Idnet.User.Current.BestScore = sT + sO + sA;
-                Idnet.I.LoginRegister((loginRegisterException) =>
+                if (!Idnet.User.LoggedIn())
                 {
-                    if (Idnet.User.LoggedIn())
+                    Idnet.User.Current.BestScore = sT + sO + sA;
+                    Idnet.I.LoginRegister((loginRegisterException) =>
                     {
-                        Debug.Log("User logged in: Nickname " + Idnet.User.Current.Nickname);
-                    }
-                });
-            }
-            else
-            {
-                // The leaderboard opens only after the post succeeds; a failed post is only
-                // logged.
-                Idnet.I.PostHighscore(sT + sO + sA, (score, postHighscoreException) =>
+                        if (Idnet.User.LoggedIn())
+                        {
+                            Debug.Log("User logged in: Nickname " + Idnet.User.Current.Nickname);
+                        }
+                    });
+                }
+                else
                 {
-                    if (postHighscoreException != null)
+                    // The leaderboard opens only after the post succeeds; a failed post is only
+                    // logged.
+                    Idnet.I.PostHighscore(sT + sO + sA, (score, postHighscoreException) =>
                     {
-                        Debug.LogException(postHighscoreException);
-                    }
-                    else
-                    {
-                        Idnet.I.Leaderboard();
-                    }
-             });
+                        if (postHighscoreException != null)
+                        {
+                            Debug.LogException(postHighscoreException);
+                        }
+                        else
+                        {
+                            Idnet.I.Leaderboard();
+                        }
+                 });
+                }
             }
         }
         else
