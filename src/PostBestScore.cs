@@ -90,8 +90,9 @@ public class PostBestScore : MonoBehaviour {
         }
         else
         {
-            // Not signed in: the total is kept on the current user before sign-in is opened.
-            Idnet.User.Current.BestScore = sT + sO + sA;
+            // Not signed in: the total of the bests kept in PlayerPrefs goes on the current user
+            // before sign-in is opened.
+            Idnet.User.Current.BestScore = PlayerPrefs.GetInt("sT") + PlayerPrefs.GetInt("s0") + PlayerPrefs.GetInt("sA");
             Idnet.I.LoginRegister((loginRegisterException) =>
             {
                 if (Idnet.User.LoggedIn())
