@@ -56,8 +56,8 @@ public class GameUI : MonoBehaviour
     bool scoresSaved;
     bool scoresLoaded;
  
-    bool Once1;
-    bool Once2;
+    bool loadStarted;
+    bool saveStarted;
 
     // Static Menu GUI
     public GameUI()
@@ -70,19 +70,19 @@ public class GameUI : MonoBehaviour
         // The page address is resolved in Awake, before Start runs the domain check.
         ResolvePageAddress();
 
-        Once1 = false;
-        Once2 = false;
+        loadStarted = false;
+        saveStarted = false;
 
     }
 
     /// <summary>
-    /// Clearing the once-guards when the component is enabled lets a new scene or a re-enabled
-    /// overlay load and save scores again.
+    /// Clearing loadStarted and saveStarted when the component is enabled lets a new scene or a
+    /// re-enabled overlay load and save scores again.
     /// </summary>
     void OnEnable()
     {
-        Once1 = false;
-        Once2 = false;
+        loadStarted = false;
+        saveStarted = false;
     }
 
     void Start()
@@ -753,27 +753,27 @@ public class GameUI : MonoBehaviour
                         scoresLoaded = true;
 
 
-                    // OnGUI runs several times a frame, so the Once flags make sure the load and
-                    // the save are each started at most once per enable. The async callbacks
-                    // finish on later frames.
-                    if (scoresLoaded == false && Once1 == false)
+                    // OnGUI runs several times a frame, so loadStarted and saveStarted make sure the
+                    // load and the save are each started at most once per enable. The async
+                    // callbacks finish on later frames.
+                    if (scoresLoaded == false && loadStarted == false)
                     {
 
 
-                        Once1 = true;
+                        loadStarted = true;
 
                         LoadScores();
 
 
                     }
-                    if (scoresSaved == false && Once2 == false)
+                    if (scoresSaved == false && saveStarted == false)
 
                     {
 
 
 
 
-                        Once2 = true;
+                        saveStarted = true;
                         SaveBestScore();
 
 
