@@ -330,13 +330,10 @@ public class GameUI : MonoBehaviour
                         else if (GetComponent<GameUI>())
                         {
                           
-                            // This local hides the field of the same name. Only the assignments
-                            // that go through this.sT change the best shown on screen.
-                            var sT = keyValuePair.Value;
 
                             // The score is posted only when it is strictly higher than the stored
                             // best, so an equal score leaves the stored value alone.
-                            if (sT < GetComponent<GameManager>().Score)
+                            if (keyValuePair.Value < GetComponent<GameManager>().Score)
                             {
                               
                                     I.Post("ScoreTerre", GetComponent<GameManager>().Score);
@@ -373,11 +370,10 @@ public class GameUI : MonoBehaviour
 
 
 
-                            var sO = keyValuePair.Value;
 
 
 
-                            if (sO < GetComponent<GameManager>().Score)
+                            if (keyValuePair.Value < GetComponent<GameManager>().Score)
 
                             {
 
@@ -417,9 +413,8 @@ public class GameUI : MonoBehaviour
                         else if (GetComponent<GameUI>())
                         {
 
-                            var sA = keyValuePair.Value;
 
-                            if (sA < GetComponent<GameManager>().Score)
+                            if (keyValuePair.Value < GetComponent<GameManager>().Score)
 
                             {
 
