@@ -20,7 +20,7 @@ public class Mainmeu : MonoBehaviour {
 	public void LoginRegister ()
 	{
 		// The callback ignores the exception and only logs when a user really ended up logged in.
-		Idnet.I.LoginRegister((__loginRegisterException) =>
+		Idnet.I.LoginRegister((loginRegisterException) =>
 			{
 				if (Idnet.User.LoggedIn())
 				{
