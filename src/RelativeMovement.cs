@@ -61,7 +61,7 @@ public class RelativeMovement : MonoBehaviour
 	
 
 		if (Input.GetAxis ("Vertical") >  0) {
-			if (transform.localPosition.z < clampFor/1) {
+			if (transform.localPosition.z < clampFor) {
 				transform.Translate (0, 0, Input.GetAxis ("Vertical")/2);
 			}
 		} else if (transform.localPosition.z > 0.5) {
