@@ -23,7 +23,7 @@ public class ExplosionObject : MonoBehaviour
 			for(int i = 0; i < Num; i++)
 			{
 				//let's add some randomness... but first create it
-				var Random1 = new Vector3(//randomise position near origin
+				var randomOffset = new Vector3(//randomise position near origin
 							Random.Range(-10,10),
 							Random.Range(-10,20),
 							Random.Range(-10,10)
@@ -32,7 +32,7 @@ public class ExplosionObject : MonoBehaviour
 				GameObject Temp = 
 				(GameObject) Instantiate(
 					Prefab, 
-					transform.position+Random1, 
+					transform.position+randomOffset, 
 					transform.rotation
 				);
 				// Every copy is removed after LifeTimeObject seconds.
